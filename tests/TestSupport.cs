@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using QuantumPartsDesigner;
+using Xunit;
+
+// The lists are [ThreadStatic] and every test shares Quantum.mdb beside the exe: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QuantumPartsDesigner.Tests
+{
+    /// <summary>
+    /// What the tests share: a fresh database, answers to the program's dialogs and message boxes,
+    /// and calls of the forms' private handlers.
+    /// </summary>
+    static class TestSupport
+    {
+        static readonly string[] LeftOver = { "Quantum.new", "CADEXPRT.xml", "lu_user_quantum.txt", "lu_user_quantum.tmp",
+            "lu_user_comp.txt", "lu_user_comp.tmp", "update.txt" };
+
+        public static string Folder { get { return DataTransfer.GetFolder(); } }
+
+        /// <summary>Puts the empty Quantum.mdb of the build back, removes what tests leave, and loads the lists.</summary>
+        public static void FreshDatabase()
+        {
+            string pristine = Path.Combine(Folder, "Quantum.mdb.pristine");
+            if (!File.Exists(pristine))
+                File.Copy(Path.Combine(Folder, "Quantum.mdb"), pristine);
+            File.Copy(pristine, Path.Combine(Folder, "Quantum.mdb"), true);
+            foreach (string name in LeftOver.Concat(Directory.GetFiles(Folder, "ExportData_*.xml").Select(Path.GetFileName)))
+                File.Delete(Path.Combine(Folder, name));
+            DataTransfer.PopulateListsFromDatabase();
+        }
+
+        /// <summary>Runs act on the first shown form of type T, once, from the message loop (for ShowDialog).</summary>
+        public static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            WhenShown(f => f is T && f.Visible, f => act((T)f));
+        }
+
+        /// <summary>
+        /// Answers every message box shown from now until the returned list is read (Stop), with the
+        /// button whose text is given (e.g. "OK", "Yes", "No"); the list collects their texts.
+        /// </summary>
+        public static List<string> AnswerMessageBoxes(string button)
+        {
+            var texts = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.GetType().Name != "MessageBoxForm" || !f.Visible || f.Tag as string == "answered")
+                        continue;
+                    f.Tag = "answered";
+                    texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                    f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                }
+            };
+            timer.Start();
+            Timers.Add(timer);
+            return texts;
+        }
+
+        static readonly List<Timer> Timers = new List<Timer>();
+
+        static void WhenShown(Func<Form, bool> match, Action<Form> act)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
+                if (f == null)
+                    return;
+                timer.Stop();
+                act(f);
+            };
+            timer.Start();
+            Timers.Add(timer);
+        }
+
+        /// <summary>Stops every answering timer; call at the end of a test that started some.</summary>
+        public static void StopAnswering()
+        {
+            foreach (Timer t in Timers)
+                t.Dispose();
+            Timers.Clear();
+        }
+
+        /// <summary>Calls a private handler of a form, e.g. Invoke(form, "butAdd_Click").</summary>
+        public static void Invoke(object target, string method, EventArgs e = null)
+        {
+            MethodInfo m = target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+            m.Invoke(target, new object[] { target, e ?? EventArgs.Empty });
+        }
+
+        /// <summary>A private field of a form, e.g. Field&lt;GridView&gt;(form, "gvParts").</summary>
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
+        }
+    }
+}
