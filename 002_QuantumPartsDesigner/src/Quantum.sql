@@ -1,0 +1,18 @@
+-- The tables of Quantum.mdb. The build makes an empty SQLite Quantum.mdb from this file
+-- (sqlite3), which the program reaches through the OleDb stand-in.
+CREATE TABLE CONFIGQUANTUMPARTS (Partcode TEXT, Descript TEXT, Prodcode TEXT, Cadkey TEXT, Price DECIMAL);
+CREATE TABLE CONFIGQUANTUMSUBPARTS (Groupcode TEXT, Partcode TEXT, Descript TEXT, Prodcode TEXT, Cadkey TEXT, Qtyused SMALLINT, Price DECIMAL);
+CREATE TABLE CONFIGQUANTUMDATAUPDATED (Date DATETIME, Time DATETIME);
+CREATE TABLE CONFIGLYNNPARTS (Partcode TEXT, Descript TEXT, Prodcode TEXT, Cadkey TEXT, Price DECIMAL);
+CREATE TABLE CONFIGLYNNSUBPARTS (Groupcode TEXT, Partcode TEXT, Descript TEXT, Prodcode TEXT, Cadkey TEXT, Qtyused SMALLINT, Price DECIMAL);
+CREATE TABLE CONFIGLYNNBREAKERS (Partcode TEXT, Descript TEXT, Prodcode TEXT, Cadkey TEXT, Price DECIMAL, BreakCap INT, FrameSize TEXT, NoPoles TEXT, Rating TEXT);
+CREATE TABLE CONFIGLYNNDATAUPDATED (Date DATETIME, Time DATETIME);
+CREATE TABLE CONFIGCOMPONENTTYPES (Description TEXT, Type SMALLINT, DisplayOrder SMALLINT, HasBreakers BIT, IxviroSales BIT);
+CREATE TABLE CONFIGCOMPONENTPARTS (Partcode TEXT, Type SMALLINT);
+CREATE TABLE CONFIGBREAKERPARTS (Partcode TEXT, Type SMALLINT);
+CREATE TABLE USERPARTS (Partcode TEXT, Descript TEXT, Prodcode TEXT, Cadkey TEXT, Price DECIMAL);
+CREATE TABLE USERSUBPARTS (Groupcode TEXT, Partcode TEXT, Descript TEXT, Prodcode TEXT, Cadkey TEXT, Qtyused SMALLINT, Price DECIMAL);
+CREATE TABLE USERBREAKERS (Partcode TEXT, Descript TEXT, Prodcode TEXT, Cadkey TEXT, Price DECIMAL, BreakCap INT, FrameSize TEXT, NoPoles TEXT, Rating TEXT);
+CREATE TABLE USERCOMPONENTTYPES (Description TEXT, Type SMALLINT, DisplayOrder SMALLINT, HasBreakers BIT);
+CREATE TABLE USERCOMPONENTPARTS (Partcode TEXT, Type SMALLINT);
+CREATE TABLE USERBREAKERPARTS (Partcode TEXT, Type SMALLINT);
