@@ -7,9 +7,7 @@ namespace QuantumPartsDesigner {
     using DevExpress.XtraEditors;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;
-    using DevExpress.XtraGrid.Views.Tile;
     using DevExpress.XtraGrid.Views.Base;
-    using DevExpress.XtraGrid.Views.Card;
 
     public class BreakerItems: XtraForm {
         private System.ComponentModel.IContainer components;
