@@ -73,7 +73,7 @@ namespace Teigha.DatabaseServices
     {
         internal Database Db;
 
-        public ObjectId ObjectId { get; internal set; }
+        internal ObjectId ObjectId { get; set; }
 
         public void Dispose()
         {
@@ -238,8 +238,9 @@ namespace Teigha.DatabaseServices
         internal double StartDegrees;
         internal double EndDegrees;
 
+        internal double Radius;
+
         public Point3d Center { get; internal set; }
-        public double Radius { get; internal set; }
         public Point3d StartPoint { get { return At(StartDegrees); } }
         public Point3d EndPoint { get { return At(EndDegrees); } }
 
