@@ -1,11 +1,7 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using QuantumPartsDesigner;
 using Xunit;
 
@@ -168,64 +164,25 @@ namespace QuantumPartsDesigner.Tests
             var messages = TestSupport.AnswerMessageBoxes("No");
             string root = Path.Combine(temp, "ftp");
             Directory.CreateDirectory(Path.Combine(root, "sub"));
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            using (Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-                "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -d \"" + root + "\" -u quser -P qpass") { UseShellExecute = false, RedirectStandardError = true }))
+            using (var server = new FtpServer(root))
             {
-                server.ErrorDataReceived += (s, e) => { };
-                server.BeginErrorReadLine();
-                try
-                {
-                    for (int i = 0; i < 100 && !Accepts(port); i++)
-                        Thread.Sleep(100);
-                    string address = "127.0.0.1:" + port + "/";
-                    string first = Path.Combine(temp, "first.txt"), second = Path.Combine(temp, "second.txt");
-                    File.WriteAllText(first, "first");
-                    File.WriteAllText(second, "second");
+                string address = server.Address + "/";
+                string first = Path.Combine(temp, "first.txt"), second = Path.Combine(temp, "second.txt");
+                File.WriteAllText(first, "first");
+                File.WriteAllText(second, "second");
 
-                    DataTransfer.UploadFTPFile(first, "remote.txt", address, "sub/", "quser", "qpass", true);
-                    DataTransfer.UploadFTPFile(second, "", address, "", "quser", "qpass", false);
-                    Assert.Empty(messages);
-                    DataTransfer.UploadFTPFile(second, "wrong.txt", address, "", "quser", "wrong", false);
+                DataTransfer.UploadFTPFile(first, "remote.txt", address, "sub/", "quser", "qpass", true);
+                DataTransfer.UploadFTPFile(second, "", address, "", "quser", "qpass", false);
+                Assert.Empty(messages);
+                DataTransfer.UploadFTPFile(second, "wrong.txt", address, "", "quser", "wrong", false);
 
-                    Assert.Equal("first", Uploaded(Path.Combine(root, "sub", "remote.txt")));
-                    Assert.False(File.Exists(first));
-                    Assert.Equal("second", Uploaded(Path.Combine(root, "second.txt")));
-                    Assert.True(File.Exists(second));
-                    Assert.Equal(new[] { "Upload Error, Retry Upload ?" }, messages);
-                    Assert.False(File.Exists(Path.Combine(root, "wrong.txt")));
-                }
-                finally
-                {
-                    server.Kill();
-                    server.WaitForExit();
-                }
+                Assert.Equal("first", FtpServer.Uploaded(Path.Combine(root, "sub", "remote.txt")));
+                Assert.False(File.Exists(first));
+                Assert.Equal("second", FtpServer.Uploaded(Path.Combine(root, "second.txt")));
+                Assert.True(File.Exists(second));
+                Assert.Equal(new[] { "Upload Error, Retry Upload ?" }, messages);
+                Assert.False(File.Exists(Path.Combine(root, "wrong.txt")));
             }
-        }
-
-        static bool Accepts(int port)
-        {
-            try
-            {
-                using (var client = new TcpClient())
-                    client.Connect(IPAddress.Loopback, port);
-                return true;
-            }
-            catch (SocketException)
-            {
-                return false;
-            }
-        }
-
-        /// <summary>An uploaded file's text, once the server has written it.</summary>
-        static string Uploaded(string path)
-        {
-            for (int i = 0; i < 50 && !(File.Exists(path) && new FileInfo(path).Length > 0); i++)
-                Thread.Sleep(100);
-            return File.ReadAllText(path);
         }
     }
 }

@@ -43,7 +43,8 @@ namespace QuantumPartsDesigner.Tests
 
         /// <summary>
         /// Answers every message box shown from now until the returned list is read (Stop), with the
-        /// button whose text is given (e.g. "OK", "Yes", "No"); the list collects their texts.
+        /// button whose text is given (e.g. "OK", "Yes", "No"), or the first where it has none such;
+        /// the list collects their texts.
         /// </summary>
         public static List<string> AnswerMessageBoxes(string button)
         {
@@ -57,12 +58,26 @@ namespace QuantumPartsDesigner.Tests
                         continue;
                     f.Tag = "answered";
                     texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                    f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                    var buttons = f.Controls.OfType<Button>().ToList();
+                    (buttons.FirstOrDefault(b => b.Text.Replace("&", "") == button) ?? buttons.First()).PerformClick();
                 }
             };
             timer.Start();
             Timers.Add(timer);
             return texts;
+        }
+
+        /// <summary>Picks path in the next open-file dialog (Mono's own dialog form) and presses Open.</summary>
+        public static void AnswerFileDialog(string path)
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            Type form = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic);
+            WhenShown(f => form.IsInstanceOfType(f) && f.Visible, f =>
+            {
+                object dialog = form.GetField("owner", any).GetValue(f);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", any).GetValue(dialog)).PerformClick();
+            });
         }
 
         static readonly List<Timer> Timers = new List<Timer>();
@@ -101,6 +116,60 @@ namespace QuantumPartsDesigner.Tests
         public static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
+        }
+    }
+}
+
+namespace QuantumPartsDesigner.Tests
+{
+    /// <summary>Debian's pyftpdlib on 127.0.0.1 and a free port, user quser / qpass, serving root.</summary>
+    sealed class FtpServer : IDisposable
+    {
+        readonly System.Diagnostics.Process server;
+
+        public string Address { get; private set; }
+
+        public FtpServer(string root)
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Address = "127.0.0.1:" + port;
+            server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3",
+                "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -d \"" + root + "\" -u quser -P qpass") { UseShellExecute = false, RedirectStandardError = true });
+            server.ErrorDataReceived += (s, e) => { };
+            server.BeginErrorReadLine();
+            for (int i = 0; i < 100 && !Accepts(port); i++)
+                System.Threading.Thread.Sleep(100);
+        }
+
+        static bool Accepts(int port)
+        {
+            try
+            {
+                using (var client = new System.Net.Sockets.TcpClient())
+                    client.Connect(System.Net.IPAddress.Loopback, port);
+                return true;
+            }
+            catch (System.Net.Sockets.SocketException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>An uploaded file's text, once the server has written it.</summary>
+        public static string Uploaded(string path)
+        {
+            for (int i = 0; i < 50 && !(File.Exists(path) && new FileInfo(path).Length > 0); i++)
+                System.Threading.Thread.Sleep(100);
+            return File.ReadAllText(path);
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+            server.WaitForExit();
         }
     }
 }
