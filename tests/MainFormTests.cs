@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -80,6 +81,66 @@ namespace QuantumPartsDesigner.Tests
                 Assert.Equal("B1", DataTransfer.BelvelinParts.Single().Partcode);
                 Assert.Same(main.MenuForm, main.MdiChildren.Single());
                 Assert.Null(main.UserMenuForm);
+            }
+        }
+
+        static void Xdotool(string args)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
+                p.WaitForExit();
+        }
+
+        static void Pump()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Runs the menu's double-click handler with Ctrl, Alt and Shift held down on the X display.</summary>
+        static void CtrlAltShiftDoubleClick(Form menu, string handler)
+        {
+            System.Drawing.Point point = menu.PointToScreen(new System.Drawing.Point(5, 5));
+            Xdotool("mousemove " + point.X + " " + point.Y);
+            Xdotool("keydown ctrl alt shift");
+            Pump();
+            try
+            {
+                TestSupport.Invoke(menu, handler);
+            }
+            finally
+            {
+                Xdotool("keyup ctrl alt shift");
+                Pump();
+            }
+        }
+
+        [Fact]
+        public void CtrlAltShiftDoubleClickSwitchesToTheAdminMenuWithThePasswordAndBack()
+        {
+            PointUpdateAt(Path.Combine(site, "missing"));
+            TestSupport.AnswerMessageBoxes("OK");
+            using (var main = new MainForm())
+            {
+                main.Show();
+                TestSupport.WhenShown<Password>(pw =>
+                {
+                    TestSupport.Field<TextBox>(pw, "txtPassword").Text = "PASSWORD_PLACEHOLDER";
+                    TestSupport.Field<Button>(pw, "butOK").PerformClick();
+                });
+                CtrlAltShiftDoubleClick(main.UserMenuForm, "UserMainMenu_DoubleClick");
+
+                Assert.True(Settings.Default.AdminMode);
+                Assert.Null(main.UserMenuForm);
+                Assert.Same(main.MenuForm, main.MdiChildren.Single());
+
+                CtrlAltShiftDoubleClick(main.MenuForm, "MainMenu_DoubleClick");
+
+                Assert.False(Settings.Default.AdminMode);
+                Assert.Null(main.MenuForm);
+                Assert.Same(main.UserMenuForm, main.MdiChildren.Single());
             }
         }
 
