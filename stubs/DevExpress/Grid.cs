@@ -89,9 +89,10 @@ namespace DevExpress.XtraGrid
             // handlers may change the focused item in place, so the grid repaints after them.
             Grid.DoubleClick += (s, e) => { OnDoubleClick(e); Grid.Invalidate(); };
             Grid.KeyUp += (s, e) => OnKeyUp(e);
+            // The keyboard focus belongs to the inner grid; a click gives it back (Mono loses it
+            // after a message box shown from a key handler).
             Grid.MouseDown += (s, e) => Grid.Focus();
             Controls.Add(Grid);
-            // The keyboard focus belongs to the inner grid.
             SetStyle(ControlStyles.Selectable, false);
         }
 
