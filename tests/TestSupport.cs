@@ -105,17 +105,22 @@ namespace QuantumPartsDesigner.Tests
             Timers.Clear();
         }
 
-        /// <summary>Calls a private handler of a form, e.g. Invoke(form, "butAdd_Click").</summary>
+        /// <summary>Calls a private handler of a form or of its base form, e.g. Invoke(form, "butAdd_Click").</summary>
         public static void Invoke(object target, string method, EventArgs e = null)
         {
-            MethodInfo m = target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-            m.Invoke(target, new object[] { target, e ?? EventArgs.Empty });
+            Type type = target.GetType();
+            while (type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public) == null)
+                type = type.BaseType;
+            type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(target, new object[] { target, e ?? EventArgs.Empty });
         }
 
         /// <summary>A private field of a form, e.g. Field&lt;GridView&gt;(form, "gvParts").</summary>
         public static T Field<T>(object target, string name)
         {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
+            Type type = target.GetType();
+            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public) == null)
+                type = type.BaseType;
+            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
         }
     }
 }

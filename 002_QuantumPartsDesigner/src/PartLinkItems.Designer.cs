@@ -132,7 +132,7 @@ namespace QuantumPartsDesigner
         #endregion
 
         private DevExpress.XtraGrid.GridControl gcParts;
-        protected DevExpress.XtraGrid.Views.Grid.GridView gvParts;
+        private DevExpress.XtraGrid.Views.Grid.GridView gvParts;
         private DevExpress.XtraGrid.Columns.GridColumn colType;
         private DevExpress.XtraGrid.Columns.GridColumn colPartcode;
         private DevExpress.XtraEditors.SimpleButton butClose;

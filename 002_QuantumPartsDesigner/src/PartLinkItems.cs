@@ -21,14 +21,12 @@ namespace QuantumPartsDesigner
             gcParts.DataSource = links;
         }
 
-        // Protected rather than private: a subclass's type (and reflection on it) does not see a
-        // base class's private members.
-        protected void butClose_Click(object sender, EventArgs e)
+        private void butClose_Click(object sender, EventArgs e)
         {
             Close();
         }
 
-        protected void butAdd_Click(object sender, EventArgs e)
+        private void butAdd_Click(object sender, EventArgs e)
         {
             using (var PL = new PartTypeLinkItem())
             {
@@ -49,7 +47,7 @@ namespace QuantumPartsDesigner
             }
         }
 
-        protected void gcParts_KeyUp(object sender, KeyEventArgs e)
+        private void gcParts_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Delete && gvParts.GetFocusedRow() != null)
             {
