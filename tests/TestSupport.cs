@@ -108,19 +108,19 @@ namespace QuantumPartsDesigner.Tests
         /// <summary>Calls a private handler of a form or of its base form, e.g. Invoke(form, "butAdd_Click").</summary>
         public static void Invoke(object target, string method, EventArgs e = null)
         {
-            Type type = target.GetType();
-            while (type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public) == null)
-                type = type.BaseType;
-            type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(target, new object[] { target, e ?? EventArgs.Empty });
+            MethodInfo m = null;
+            for (Type type = target.GetType(); m == null; type = type.BaseType)
+                m = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+            m.Invoke(target, new object[] { target, e ?? EventArgs.Empty });
         }
 
         /// <summary>A private field of a form, e.g. Field&lt;GridView&gt;(form, "gvParts").</summary>
         public static T Field<T>(object target, string name)
         {
-            Type type = target.GetType();
-            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public) == null)
-                type = type.BaseType;
-            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
+            FieldInfo f = null;
+            for (Type type = target.GetType(); f == null; type = type.BaseType)
+                f = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+            return (T)f.GetValue(target);
         }
     }
 }

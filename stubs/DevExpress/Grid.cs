@@ -294,12 +294,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             string names = string.Join(",", visible.Select(c => c.FieldName));
             if (names != shownColumns && list != null)
             {
-                PropertyDescriptorCollection props = list == null ? null : ListBindingHelper.GetListItemProperties(list);
+                PropertyDescriptorCollection props = ListBindingHelper.GetListItemProperties(list);
                 grid.Rows.Clear();
                 grid.Columns.Clear();
                 foreach (GridColumn c in visible)
                 {
-                    PropertyDescriptor p = props == null ? null : props[c.FieldName];
+                    PropertyDescriptor p = props[c.FieldName];
                     DataGridViewColumn gc = p != null && p.PropertyType == typeof(bool) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     gc.Name = c.FieldName;
                     gc.HeaderText = Regex.Replace(c.FieldName, "(?<=[a-z])(?=[A-Z])", " ");
