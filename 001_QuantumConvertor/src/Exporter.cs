@@ -400,8 +400,18 @@ namespace QuantumConvertor
                                                 using (AttributeReference att = (AttributeReference)trans.GetObject(objIDAtt, OpenMode.ForRead))
                                                 {
                                                     Point3d pnt = bl.Position;
+                                                    int pole;
 
-                                                    if (att.TextString.Substring(0, 1).ToUpper() == "L")
+                                                    // Empty text names no side; an L or R pole outside
+                                                    // 0 to 42 has no place and is reported.
+                                                    if (att.TextString.Length == 0)
+                                                    {
+                                                    }
+                                                    else if ("LR".Contains(att.TextString.Substring(0, 1).ToUpper()) && !(int.TryParse(att.TextString.Substring(1), out pole) && pole >= 0 && pole < PoleLx.Length))
+                                                    {
+                                                        MessageBox.Show("Pole not supported - " + att.TextString);
+                                                    }
+                                                    else if (att.TextString.Substring(0, 1).ToUpper() == "L")
                                                     {
                                                         PoleLx[int.Parse(att.TextString.Substring(1))] = pnt.X;
                                                         PoleLy[int.Parse(att.TextString.Substring(1))] = pnt.Y;
@@ -655,9 +665,7 @@ namespace QuantumConvertor
                                     {
 
                                         BlockReference bl = (BlockReference)objBlocRef;
-                                        // Compared case-sensitively, unlike the upper-cased checks
-                                        // elsewhere.
-                                        if ((bl.Name != "QUANTUM_ORIGIN") && (bl.Name != "QUANTUM_POLE"))
+                                        if ((bl.Name.ToUpper() != "QUANTUM_ORIGIN") && (bl.Name.ToUpper() != "QUANTUM_POLE"))
                                         {
                                             ids.Add(objID);
                                         }
@@ -687,6 +695,7 @@ namespace QuantumConvertor
                                                 foreach (Entity item in dbObjects)
                                                 {
                                                     blkTblRcrd.AppendEntity(item);
+                                                    trans.AddNewlyCreatedDBObject(item, true);
                                                 }
                                                 objBlocRef.Erase();
                                                 Repeat = true;

@@ -24,7 +24,9 @@
 // (colour 7, Continuous), the linetypes ByLayer, ByBlock and Continuous and the text style Standard
 // (txt.shx); a record of the same name replaces them. A linetype, layer or style comes before what
 // uses it; a block may come after an INSERT of it. Changes made in a transaction take effect at once;
-// Commit keeps nothing more (every caller commits what it changes).
+// Commit keeps nothing more (every caller commits what it changes). An entity appended to a block
+// stays open for write until a transaction takes it (AddNewlyCreatedDBObject); opening it before that
+// fails with eWasOpenForWrite.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -74,6 +76,9 @@ namespace Teigha.DatabaseServices
         internal Database Db;
 
         internal ObjectId ObjectId { get; set; }
+
+        /// <summary>Appended but not yet handed to a transaction.</summary>
+        internal bool OpenForWrite;
 
         public void Dispose()
         {
@@ -135,6 +140,7 @@ namespace Teigha.DatabaseServices
         public ObjectId AppendEntity(Entity entity)
         {
             Db.Add(entity);
+            entity.OpenForWrite = true;
             entity.Owner = this;
             Entities.Add(entity.ObjectId);
             return entity.ObjectId;
@@ -385,12 +391,22 @@ namespace Teigha.DatabaseServices
 
         public DBObject GetObject(ObjectId id, OpenMode mode)
         {
-            return db.Get(id);
+            DBObject o = db.Get(id);
+            if (o.OpenForWrite)
+                throw new InvalidOperationException("eWasOpenForWrite");
+            return o;
         }
 
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
-            return db.Get(id);
+            return GetObject(id, mode);
+        }
+
+        /// <summary>The transaction takes a newly appended object and closes it.</summary>
+        public void AddNewlyCreatedDBObject(DBObject obj, bool add)
+        {
+            if (add)
+                obj.OpenForWrite = false;
         }
 
         public void Commit()
@@ -517,6 +533,7 @@ namespace Teigha.DatabaseServices
                     }
                     Entity e = ReadEntity(kind, r);
                     owner.AppendEntity(e);
+                    e.OpenForWrite = false;
                     lastInsert = e as BlockReference;
                 }
                 catch (Exception ex)
