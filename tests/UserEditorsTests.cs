@@ -168,5 +168,40 @@ namespace QuantumPartsDesigner.Tests
             Breaker saved = DataTransfer.BelvelinBreakers.Single();
             Assert.Equal(new object[] { "BB1", 30.5m, 10, "63" }, new object[] { saved.Partcode, saved.Price, saved.BreakCap, saved.Rating });
         }
+
+        [Fact]
+        public void BreakerPriceOrBreakCapNotANumberKeepsTheDialogOpenAndTheBreakerUnchanged()
+        {
+            DataTransfer.BelvelinBreakers.Add(new Breaker { Partcode = "BB2", Descript = "Kept", Prodcode = "", Cadkey = "", Price = 1m, BreakCap = 6, FrameSize = "", NoPoles = "", Rating = "" });
+            var boxes = TestSupport.AnswerMessageBoxes("OK");
+            bool addOpen = false, editOpen = false;
+            using (var form = new BreakerItems())
+            {
+                form.Show();
+                // Add: price not a number, break capacity left blank.
+                TestSupport.WhenShown<BreakerItem>(d =>
+                {
+                    d.txtPrice.EditValue = "abc";
+                    d.AcceptButton.PerformClick();
+                    addOpen = d.Visible;
+                    d.CancelButton.PerformClick();
+                });
+                TestSupport.Invoke(form, "butAdd_Click");
+                TestSupport.WhenShown<BreakerItem>(d =>
+                {
+                    d.txtPartcode.EditValue = "BB3";
+                    d.txtBreakCap.EditValue = "ten";
+                    d.AcceptButton.PerformClick();
+                    editOpen = d.Visible;
+                    d.CancelButton.PerformClick();
+                });
+                TestSupport.Invoke(form, "gcComponentTypes_DoubleClick");
+            }
+
+            Assert.Equal(new[] { "Price and Break Cap must be numbers.", "Price and Break Cap must be numbers." }, boxes);
+            Assert.True(addOpen && editOpen);
+            Breaker kept = DataTransfer.BelvelinBreakers.Single();
+            Assert.Equal(new object[] { "BB2", 1m, 6 }, new object[] { kept.Partcode, kept.Price, kept.BreakCap });
+        }
     }
 }

@@ -3,6 +3,7 @@ namespace QuantumPartsDesigner
     using DevExpress.XtraEditors;
     using System;
     using System.ComponentModel;
+    using System.Linq;
     using System.Drawing;
     using System.Windows.Forms;
 
@@ -37,6 +38,26 @@ namespace QuantumPartsDesigner
         public BreakerItem()
         {
             this.InitializeComponent();
+            // A box left blank reads as "", not null, as the caller reads each with ToString.
+            foreach (TextEdit edit in base.Controls.OfType<TextEdit>())
+            {
+                edit.EditValue = "";
+            }
+        }
+
+        private void butOK_Click(object sender, EventArgs e)
+        {
+            decimal price;
+            int breakCap;
+            // The caller parses these after OK, so OK is given only once both are numbers.
+            if (decimal.TryParse(this.txtPrice.EditValue.ToString(), out price) && int.TryParse(this.txtBreakCap.EditValue.ToString(), out breakCap))
+            {
+                base.DialogResult = DialogResult.OK;
+            }
+            else
+            {
+                XtraMessageBox.Show("Price and Break Cap must be numbers.");
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -153,7 +174,7 @@ namespace QuantumPartsDesigner
             this.txtRating.Size = new Size(260, 20);
             this.txtRating.TabIndex = 8;
             this.butOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.butOK.DialogResult = DialogResult.OK;
+            this.butOK.Click += new EventHandler(this.butOK_Click);
             this.butOK.Location = new Point(204, 252);
             this.butOK.Name = "butOK";
             this.butOK.Size = new Size(75, 23);

@@ -83,8 +83,8 @@ namespace QuantumPartsDesigner {
                 if(f.ShowDialog() == DialogResult.OK) {
                     // The item is changed in place in the bound list, so the grid shows the new
                     // values without being rebound. The edit dialog's values are read back with
-                    // ToString and parsed, so an empty box or text that is not a number throws
-                    // here.
+                    // ToString and parsed; the dialog gives OK only once Price and Break Cap are
+                    // numbers.
                     item.Partcode = f.txtPartcode.EditValue.ToString();
                     item.Descript = f.txtDescription.EditValue.ToString();
                     item.Prodcode = f.txtProdcode.EditValue.ToString();

@@ -3,6 +3,7 @@ namespace QuantumPartsDesigner
     using DevExpress.XtraEditors;
     using System;
     using System.ComponentModel;
+    using System.Linq;
     using System.Drawing;
     using System.Windows.Forms;
 
@@ -26,6 +27,26 @@ namespace QuantumPartsDesigner
         public MenuItem()
         {
             this.InitializeComponent();
+            // A box left blank reads as "", not null, as the caller reads each with ToString.
+            foreach (TextEdit edit in base.Controls.OfType<TextEdit>())
+            {
+                edit.EditValue = "";
+            }
+        }
+
+        private void butOK_Click(object sender, EventArgs e)
+        {
+            int type;
+            int displayOrder;
+            // The caller parses these after OK, so OK is given only once both are numbers.
+            if (int.TryParse(this.txtType.EditValue.ToString(), out type) && int.TryParse(this.txtDisplayOrder.EditValue.ToString(), out displayOrder))
+            {
+                base.DialogResult = DialogResult.OK;
+            }
+            else
+            {
+                XtraMessageBox.Show("Type and Display Order must be numbers.");
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -82,7 +103,7 @@ namespace QuantumPartsDesigner
             this.chkHasBreakers.TabIndex = 3;
             this.chkHasBreakers.Text = "Has Breakers";
             this.butOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.butOK.DialogResult = DialogResult.OK;
+            this.butOK.Click += new EventHandler(this.butOK_Click);
             this.butOK.Location = new Point(204, 122);
             this.butOK.Name = "butOK";
             this.butOK.Size = new Size(75, 23);

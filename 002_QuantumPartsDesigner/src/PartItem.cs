@@ -3,6 +3,7 @@ namespace QuantumPartsDesigner
     using DevExpress.XtraEditors;
     using System;
     using System.ComponentModel;
+    using System.Linq;
     using System.Drawing;
     using System.Windows.Forms;
 
@@ -29,6 +30,25 @@ namespace QuantumPartsDesigner
         public PartItem()
         {
             this.InitializeComponent();
+            // A box left blank reads as "", not null, as the caller reads each with ToString.
+            foreach (TextEdit edit in base.Controls.OfType<TextEdit>())
+            {
+                edit.EditValue = "";
+            }
+        }
+
+        private void butOK_Click(object sender, EventArgs e)
+        {
+            decimal price;
+            // The caller parses these after OK, so OK is given only once it is a number.
+            if (decimal.TryParse(this.txtPrice.EditValue.ToString(), out price))
+            {
+                base.DialogResult = DialogResult.OK;
+            }
+            else
+            {
+                XtraMessageBox.Show("Price must be a number.");
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -101,7 +121,7 @@ namespace QuantumPartsDesigner
             this.txtPrice.Size = new Size(260, 20);
             this.txtPrice.TabIndex = 4;
             this.butOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.butOK.DialogResult = DialogResult.OK;
+            this.butOK.Click += new EventHandler(this.butOK_Click);
             this.butOK.Location = new Point(204, 148);
             this.butOK.Name = "butOK";
             this.butOK.Size = new Size(75, 23);

@@ -1,7 +1,9 @@
 namespace QuantumPartsDesigner
 {
     using DevExpress.XtraEditors;
+    using System;
     using System.ComponentModel;
+    using System.Linq;
     using System.Drawing;
     using System.Windows.Forms;
 
@@ -21,6 +23,25 @@ namespace QuantumPartsDesigner
         public PartTypeLinkItem()
         {
             this.InitializeComponent();
+            // A box left blank reads as "", not null, as the caller reads each with ToString.
+            foreach (TextEdit edit in base.Controls.OfType<TextEdit>())
+            {
+                edit.EditValue = "";
+            }
+        }
+
+        private void butOK_Click(object sender, EventArgs e)
+        {
+            int type;
+            // The caller parses these after OK, so OK is given only once it is a number.
+            if (int.TryParse(this.txtType.EditValue.ToString(), out type))
+            {
+                base.DialogResult = DialogResult.OK;
+            }
+            else
+            {
+                XtraMessageBox.Show("Type must be a number.");
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -71,7 +92,7 @@ namespace QuantumPartsDesigner
             this.butCancel.TabIndex = 3;
             this.butCancel.Text = "Cancel";
             this.butOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.butOK.DialogResult = DialogResult.OK;
+            this.butOK.Click += new EventHandler(this.butOK_Click);
             this.butOK.Location = new Point(84, 70);
             this.butOK.Name = "butOK";
             this.butOK.Size = new Size(75, 23);

@@ -3,6 +3,7 @@ namespace QuantumPartsDesigner
     using DevExpress.XtraEditors;
     using System;
     using System.ComponentModel;
+    using System.Linq;
     using System.Drawing;
     using System.Windows.Forms;
 
@@ -33,6 +34,26 @@ namespace QuantumPartsDesigner
         public SubPartItem()
         {
             this.InitializeComponent();
+            // A box left blank reads as "", not null, as the caller reads each with ToString.
+            foreach (TextEdit edit in base.Controls.OfType<TextEdit>())
+            {
+                edit.EditValue = "";
+            }
+        }
+
+        private void butOK_Click(object sender, EventArgs e)
+        {
+            int quantity;
+            decimal price;
+            // The caller parses these after OK, so OK is given only once both are numbers.
+            if (int.TryParse(this.txtQuantity.EditValue.ToString(), out quantity) && decimal.TryParse(this.txtPrice.EditValue.ToString(), out price))
+            {
+                base.DialogResult = DialogResult.OK;
+            }
+            else
+            {
+                XtraMessageBox.Show("Quantity and Price must be numbers.");
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -127,7 +148,7 @@ namespace QuantumPartsDesigner
             this.txtPrice.Size = new Size(260, 20);
             this.txtPrice.TabIndex = 6;
             this.butOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.butOK.DialogResult = DialogResult.OK;
+            this.butOK.Click += new EventHandler(this.butOK_Click);
             this.butOK.Location = new Point(204, 200);
             this.butOK.Name = "butOK";
             this.butOK.Size = new Size(75, 23);
