@@ -40,19 +40,35 @@ namespace QuantumPartsDesigner.Tests
         {
             DataTransfer.ComponentTypes.Add(new ComponentType { Type = 5, Description = "Meters", DisplayOrder = 2 });
             var boxes = TestSupport.AnswerMessageBoxes("OK");
-            using (var server = new FtpServer(root))
-            using (var menu = new MainMenu())
+            // Local time is set to the afternoon, where a 12-hour clock would write the hour wrong.
+            string tz = Environment.GetEnvironmentVariable("TZ");
+            int hours = (15 - DateTime.UtcNow.Hour + 24) % 24;
+            hours = hours > 14 ? hours - 24 : hours;
+            Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (hours > 0 ? "-" : "+") + Math.Abs(hours));
+            TimeZoneInfo.ClearCachedData();
+            try
             {
-                menu.Show();
-                TestSupport.WhenShown<FTPUpload>(d => Fill(d, server.Address, "data"));
-                TestSupport.Invoke(menu, "butUpdateWEB_Click");
+                using (var server = new FtpServer(root))
+                using (var menu = new MainMenu())
+                {
+                    menu.Show();
+                    TestSupport.WhenShown<FTPUpload>(d => Fill(d, server.Address, "data"));
+                    TestSupport.Invoke(menu, "butUpdateWEB_Click");
 
-                Assert.Equal(new[] { "Data Updated!" }, boxes);
-                Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), FtpServer.Uploaded(Path.Combine(root, "data", "lu_comp.txt")).Split('\n')[0].Trim());
-                Assert.Contains("Meters", FtpServer.Uploaded(Path.Combine(root, "data", "ExportData_ComponentTypes.xml")));
-                Assert.Equal(6, Directory.GetFiles(Path.Combine(root, "data"), "ExportData_*.xml").Length);
-                Assert.Empty(Directory.GetFiles(TestSupport.Folder, "ExportData_*.xml"));
-                Assert.Equal(server.Address, Settings.Default.FTPAddress);
+                    Assert.Equal(new[] { "Data Updated!" }, boxes);
+                    string[] stamp = FtpServer.Uploaded(Path.Combine(root, "data", "lu_comp.txt")).Split('\n');
+                    Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), stamp[0].Trim());
+                    Assert.InRange((DateTime.Now.TimeOfDay - TimeSpan.Parse(stamp[1].Trim())).TotalMinutes, 0, 1);
+                    Assert.Contains("Meters", FtpServer.Uploaded(Path.Combine(root, "data", "ExportData_ComponentTypes.xml")));
+                    Assert.Equal(6, Directory.GetFiles(Path.Combine(root, "data"), "ExportData_*.xml").Length);
+                    Assert.Empty(Directory.GetFiles(TestSupport.Folder, "ExportData_*.xml"));
+                    Assert.Equal(server.Address, Settings.Default.FTPAddress);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.IO;
@@ -102,11 +103,10 @@ namespace QuantumPartsDesigner
 
                     using (StreamWriter sw = new StreamWriter(Path.Combine(DataTransfer.GetFolder(), "lu_user_comp.txt")))
                     {
-                        // The file holds two lines, date then time, for example "05/03/2024" and
-                        // "02:15:30". The "hh" format is a 12-hour clock with no AM/PM marker, so
-                        // 02:15:30 and 14:15:30 are written the same.
-                        sw.WriteLine(DateTime.Now.ToString("dd/MM/yyyy"));
-                        sw.WriteLine(DateTime.Now.ToString("hh:mm:ss"));
+                        // The file holds two lines, date then time on a 24-hour clock, for example
+                        // "05/03/2024" and "14:15:30", with the '/' and ':' that the reader splits on.
+                        sw.WriteLine(DateTime.Now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
+                        sw.WriteLine(DateTime.Now.ToString("HH:mm:ss", CultureInfo.InvariantCulture));
                         sw.Flush();
                         sw.Close();
                     }
