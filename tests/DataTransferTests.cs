@@ -156,6 +156,20 @@ namespace QuantumPartsDesigner.Tests
             File.WriteAllText(Path.Combine(folder, "update.txt"), new Uri(Path.Combine(temp, "missing")).AbsoluteUri);
             Assert.False(DataTransfer.DownloadComponentUpdateFiles());
             Assert.Equal("Unable to check for updates.", messages.Last());
+
+            // A data file that fails to download is tried again at the next check, for both updates.
+            File.WriteAllText(Path.Combine(folder, "update.txt"), new Uri(temp).AbsoluteUri + "\r\n");
+            File.WriteAllText(Path.Combine(temp, "lu_comp.txt"), "15/12/2026\r\n10:30:00\r\n");
+            File.WriteAllText(Path.Combine(temp, "lu.txt"), "15/12/2026\r\n10:30:00\r\n");
+            File.Move(Path.Combine(temp, ExportFiles[5]), Path.Combine(temp, "held"));
+            Assert.ThrowsAny<Exception>(() => DataTransfer.DownloadComponentUpdateFiles());
+            Assert.ThrowsAny<Exception>(() => DataTransfer.DownloadQuantumUpdateFiles());
+            File.Move(Path.Combine(temp, "held"), Path.Combine(temp, ExportFiles[5]));
+            File.WriteAllText(Path.Combine(temp, "CADEXPRT.XML"), "<Cadexprts/>");
+            Assert.True(DataTransfer.DownloadComponentUpdateFiles());
+            Assert.True(DataTransfer.DownloadQuantumUpdateFiles());
+            Assert.Equal(ExportFiles[5], File.ReadAllText(Path.Combine(folder, ExportFiles[5])));
+            Assert.Equal("<Cadexprts/>", File.ReadAllText(Path.Combine(folder, "CADEXPRT.xml")));
         }
 
         [Fact]

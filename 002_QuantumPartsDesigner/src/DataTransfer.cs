@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 using System.IO;
 using System.Net;
 using System.Xml;
+using System.Globalization;
 
 namespace QuantumPartsDesigner
 {
@@ -114,11 +115,6 @@ namespace QuantumPartsDesigner
         try
         {
           wcDownload.DownloadFile(strWebLocation + @"lu.txt", Path.Combine(GetFolder(), "lu_user_quantum.tmp"));
-          if (File.Exists(Path.Combine(GetFolder(), "lu_user_quantum.txt")))
-          {
-            File.Delete(Path.Combine(GetFolder(), "lu_user_quantum.txt"));
-          }
-          File.Move(Path.Combine(GetFolder(), "lu_user_quantum.tmp"), Path.Combine(GetFolder(), "lu_user_quantum.txt"));
         }
         catch
         {
@@ -126,9 +122,9 @@ namespace QuantumPartsDesigner
           return false;
         }
         DateTime dtWeb = new DateTime(1999, 01, 01, 01, 01, 01);
-        if (File.Exists(Path.Combine(GetFolder(), "lu_user_quantum.txt")))
+        if (File.Exists(Path.Combine(GetFolder(), "lu_user_quantum.tmp")))
         {
-          using (StreamReader sr = new StreamReader(Path.Combine(GetFolder(), "lu_user_quantum.txt")))
+          using (StreamReader sr = new StreamReader(Path.Combine(GetFolder(), "lu_user_quantum.tmp")))
           {
             string strDate = sr.ReadLine();
             string strTime = sr.ReadLine();
@@ -156,6 +152,13 @@ namespace QuantumPartsDesigner
           XtraMessageBox.Show("Downloading Quantum Update");
           wcDownload.DownloadFile(strWebLocation + @"CADEXPRT.XML", Path.Combine(GetFolder(), "CADEXPRT.xml"));
         }
+        // The site's date is kept as the local one only once its files are here, so a failed
+        // download is tried again at the next check.
+        if (File.Exists(Path.Combine(GetFolder(), "lu_user_quantum.txt")))
+        {
+          File.Delete(Path.Combine(GetFolder(), "lu_user_quantum.txt"));
+        }
+        File.Move(Path.Combine(GetFolder(), "lu_user_quantum.tmp"), Path.Combine(GetFolder(), "lu_user_quantum.txt"));
       }
       return (true);
     }
@@ -195,11 +198,6 @@ namespace QuantumPartsDesigner
         try
         {
           wcDownload.DownloadFile(strWebLocation + @"lu_comp.txt", Path.Combine(GetFolder(), "lu_user_comp.tmp"));
-          if (File.Exists(Path.Combine(GetFolder(), "lu_user_comp.txt")))
-          {
-            File.Delete(Path.Combine(GetFolder(), "lu_user_comp.txt"));
-          }
-          File.Move(Path.Combine(GetFolder(), "lu_user_comp.tmp"), Path.Combine(GetFolder(), "lu_user_comp.txt"));
         }
         catch
         {
@@ -207,9 +205,9 @@ namespace QuantumPartsDesigner
           return false;
         }
         DateTime dtWeb = new DateTime(1999, 01, 01, 01, 01, 01);
-        if (File.Exists(Path.Combine(GetFolder(), "lu_user_comp.txt")))
+        if (File.Exists(Path.Combine(GetFolder(), "lu_user_comp.tmp")))
         {
-          using (StreamReader sr = new StreamReader(Path.Combine(GetFolder(), "lu_user_comp.txt")))
+          using (StreamReader sr = new StreamReader(Path.Combine(GetFolder(), "lu_user_comp.tmp")))
           {
             string strDate = sr.ReadLine();
             string strTime = sr.ReadLine();
@@ -242,6 +240,13 @@ namespace QuantumPartsDesigner
           wcDownload.DownloadFile(strWebLocation + @"ExportData_BelvelinParts.xml", Path.Combine(GetFolder(), "ExportData_BelvelinParts.xml"));
           wcDownload.DownloadFile(strWebLocation + @"ExportData_BelvelinSubParts.xml", Path.Combine(GetFolder(), "ExportData_BelvelinSubParts.xml"));
         }
+        // The site's date is kept as the local one only once its files are here, so a failed
+        // download is tried again at the next check.
+        if (File.Exists(Path.Combine(GetFolder(), "lu_user_comp.txt")))
+        {
+          File.Delete(Path.Combine(GetFolder(), "lu_user_comp.txt"));
+        }
+        File.Move(Path.Combine(GetFolder(), "lu_user_comp.tmp"), Path.Combine(GetFolder(), "lu_user_comp.txt"));
       }
       return (true);
     }
@@ -361,10 +366,10 @@ namespace QuantumPartsDesigner
                                         strCADKey = fields.InnerText;
                                         break;
                                       case "QTYUSED":
-                                        dblQtyUsed = Double.Parse(fields.InnerText);
+                                        dblQtyUsed = Double.Parse(fields.InnerText, CultureInfo.InvariantCulture);
                                         break;
                                       case "PRICE":
-                                        decPrice = Decimal.Parse(fields.InnerText);
+                                        decPrice = Decimal.Parse(fields.InnerText, CultureInfo.InvariantCulture);
                                         break;
                                     }
                                     fields = fields.NextSibling;
@@ -1391,13 +1396,13 @@ namespace QuantumPartsDesigner
               byte[] fileContents = File.ReadAllBytes(fileInfo.FullName);
 
               //get a reference to the stream
-              Stream requestStream = request.GetRequestStream();
+              using (Stream requestStream = request.GetRequestStream())
+              {
+                //write the content
+                requestStream.Write(fileContents, 0, fileContents.Length);
 
-              //write the content
-              requestStream.Write(fileContents, 0, fileContents.Length);
-
-              requestStream.Close();
-              requestStream.Dispose();
+                requestStream.Close();
+              }
 
               bLoop = false;
             }
@@ -1406,6 +1411,8 @@ namespace QuantumPartsDesigner
               if (XtraMessageBox.Show("Upload Error, Retry Upload ?", "Upload", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
               {
                 bLoop = false;
+                // The file was not sent, so it is kept.
+                deleteFile = false;
               }
 
             }

@@ -144,7 +144,9 @@ namespace QuantumPartsDesigner
 
                 QuantumConvertor.Exporter.ExportQuantumBreaker(ref message, ref exportPath);
 
-                XtraMessageBox.Show("Component Created!");
+                // message is the drawing picked in the file dialog; it stays empty on Cancel.
+                if (message.Length > 0)
+                    XtraMessageBox.Show("Component Created!");
 
             }
         }

@@ -106,7 +106,9 @@ namespace QuantumPartsDesigner
                 string complookup="";
                 string file = System.IO.Path.Combine(System.IO.Path.Combine(new System.IO.FileInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).DirectoryName, "Components"),selected.Cadkey + ".xml");
                 QuantumConvertor.Exporter.ExportQuantumComponent(ref complookup, ref file);
-                DevExpress.XtraEditors.XtraMessageBox.Show("Component Created!");
+                // complookup is the drawing picked in the file dialog; it stays empty on Cancel.
+                if (complookup.Length > 0)
+                    DevExpress.XtraEditors.XtraMessageBox.Show("Component Created!");
             }
         }
 
