@@ -174,15 +174,15 @@ namespace QuantumConvertor
                     {
                         foreach (ObjectId objID in blkTblRcrd)
                         {
-                            using (Entity objBlocRef = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
+                            using (Entity entity = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
                             {
                                 int entColour;
 
                                 // Colour index 256 means ByLayer, so the layer's colour is used
                                 // instead.
-                                if (objBlocRef.Color.ColorIndex == 256)
+                                if (entity.Color.ColorIndex == 256)
                                 {
-                                    using (LayerTableRecord obj = (LayerTableRecord)trans.GetObject(objBlocRef.LayerId, OpenMode.ForRead))
+                                    using (LayerTableRecord obj = (LayerTableRecord)trans.GetObject(entity.LayerId, OpenMode.ForRead))
                                     {
                                         entColour = obj.Color.ColorIndex;
                                     }
@@ -191,13 +191,13 @@ namespace QuantumConvertor
                                 {
                                     // Index 0 means ByBlock. It is written as 7, since block
                                     // references have already been exploded by the time this runs.
-                                    if (objBlocRef.ColorIndex == 0)
+                                    if (entity.ColorIndex == 0)
                                     {
                                         entColour = 7;
                                     }
                                     else
                                     {
-                                        entColour = objBlocRef.ColorIndex;
+                                        entColour = entity.ColorIndex;
                                     }
                                 }
 
@@ -208,10 +208,10 @@ namespace QuantumConvertor
                                 // Linetype names are compared in upper case. ByLayer resolves
                                 // through the layer's linetype record, and ByBlock is treated as
                                 // continuous.
-                                string EntLineStyle = objBlocRef.Linetype.ToUpper();
+                                string EntLineStyle = entity.Linetype.ToUpper();
                                 if (EntLineStyle == "BYLAYER")
                                 {
-                                    using (LayerTableRecord objLayer = (LayerTableRecord)trans.GetObject(objBlocRef.LayerId, OpenMode.ForRead))
+                                    using (LayerTableRecord objLayer = (LayerTableRecord)trans.GetObject(entity.LayerId, OpenMode.ForRead))
                                     {
                                         using (LinetypeTableRecord obj = (LinetypeTableRecord)trans.GetObject(objLayer.LinetypeObjectId, OpenMode.ForRead))
                                         {
@@ -242,12 +242,12 @@ namespace QuantumConvertor
                                         break;
                                 }
 
-                                if (objBlocRef is Line)
+                                if (entity is Line)
                                 {
                                     XmlNode xmlLineEntity = xmlDoc.CreateElement("Entity");
                                     xmlEntity.AppendChild(xmlLineEntity);
 
-                                    Line line = (Line)objBlocRef;
+                                    Line line = (Line)entity;
                                     CreateAttrib(xmlDoc, xmlLineEntity, "EntityType", ((int)EType.ELine).ToString());
                                     CreateAttrib(xmlDoc, xmlLineEntity, "Colour", entColour.ToString());
                                     CreateAttrib(xmlDoc, xmlLineEntity, "Style", lineStyle.ToString());
@@ -257,12 +257,12 @@ namespace QuantumConvertor
                                     CreateAttrib(xmlDoc, xmlLineEntity, "Point2_x", ((line.EndPoint.X - centrePoint.X) * scale).ToString());
                                     CreateAttrib(xmlDoc, xmlLineEntity, "Point2_y", ((line.EndPoint.Y - centrePoint.Y) * scale).ToString());
                                 }
-                                else if (objBlocRef is Arc)
+                                else if (entity is Arc)
                                 {
                                     XmlNode xmlArcEntity = xmlDoc.CreateElement("Entity");
                                     xmlEntity.AppendChild(xmlArcEntity);
 
-                                    Arc arc = (Arc)objBlocRef;
+                                    Arc arc = (Arc)entity;
                                     CreateAttrib(xmlDoc, xmlArcEntity, "EntityType", ((int)EType.EArc).ToString());
                                     CreateAttrib(xmlDoc, xmlArcEntity, "Colour", entColour.ToString());
                                     CreateAttrib(xmlDoc, xmlArcEntity, "Style", lineStyle.ToString());
@@ -278,12 +278,12 @@ namespace QuantumConvertor
                                     CreateAttrib(xmlDoc, xmlArcEntity, "Point3_x", ((arc.EndPoint.X - centrePoint.X) * scale).ToString());
                                     CreateAttrib(xmlDoc, xmlArcEntity, "Point3_y", ((arc.EndPoint.Y - centrePoint.Y) * scale).ToString());
                                 }
-                                else if (objBlocRef is Circle)
+                                else if (entity is Circle)
                                 {
                                     XmlNode xmlCircleEntity = xmlDoc.CreateElement("Entity");
                                     xmlEntity.AppendChild(xmlCircleEntity);
 
-                                    Circle circle = (Circle)objBlocRef;
+                                    Circle circle = (Circle)entity;
                                     CreateAttrib(xmlDoc, xmlCircleEntity, "EntityType", ((int)EType.ECircle).ToString());
                                     CreateAttrib(xmlDoc, xmlCircleEntity, "Colour", entColour.ToString());
                                     CreateAttrib(xmlDoc, xmlCircleEntity, "Style", lineStyle.ToString());
@@ -297,9 +297,9 @@ namespace QuantumConvertor
                                     CreateAttrib(xmlDoc, xmlCircleEntity, "Point2_x", ((circle.Center.X - centrePoint.X + circle.Radius) * scale).ToString());
                                     CreateAttrib(xmlDoc, xmlCircleEntity, "Point2_y", ((circle.Center.Y - centrePoint.Y) * scale).ToString());
                                 }
-                                else if (objBlocRef is DBText)
+                                else if (entity is DBText)
                                 {
-                                    DBText text = (DBText)objBlocRef;
+                                    DBText text = (DBText)entity;
 
                                     // Empty strings produce no Entity element at all.
                                     if (text.TextString.Length > 0)
@@ -376,15 +376,15 @@ namespace QuantumConvertor
                                         }
                                     }
                                 }
-                                else if (objBlocRef is BlockReference)
+                                else if (entity is BlockReference)
                                 {
-                                    BlockReference bl = (BlockReference)objBlocRef;
+                                    BlockReference bl = (BlockReference)entity;
                                     // Only the origin and pole marker blocks are expected here,
                                     // because ExplodeAll keeps them and breaks up every other
                                     // block. The origin marker itself writes nothing.
                                     if ((bl.Name.ToUpper() != "QUANTUM_ORIGIN") && (bl.Name.ToUpper() != "QUANTUM_POLE"))
                                     {
-                                        MessageBox.Show("Entity not supported - " + objBlocRef.GetType().ToString());
+                                        MessageBox.Show("Entity not supported - " + entity.GetType().ToString());
                                     }
                                     else
                                     {
@@ -433,7 +433,7 @@ namespace QuantumConvertor
                                 }
                                 else
                                 {
-                                    MessageBox.Show("Entity not supported - " + objBlocRef.GetType().ToString());
+                                    MessageBox.Show("Entity not supported - " + entity.GetType().ToString());
                                 }
                             }
                         }
@@ -513,19 +513,19 @@ namespace QuantumConvertor
                         foreach (ObjectId objID in blkTblRcrd)
                         {
 
-                            using (Entity objBlocRef = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
+                            using (Entity entity = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
                             {
-                                if (!(objBlocRef is BlockReference))
+                                if (!(entity is BlockReference))
                                 {
                                     try
                                     {
-                                        ext = objBlocRef.GeometricExtents;
+                                        ext = entity.GeometricExtents;
                                         break;
                                     }
                                     catch
                                     {
                                     }
-                                };
+                                }
                             }
 
                         }
@@ -534,48 +534,46 @@ namespace QuantumConvertor
                         foreach (ObjectId objID in blkTblRcrd)
                         {
 
-                            using (Entity objBlocRef = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
+                            using (Entity entity = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
                             {
-                                if (!(objBlocRef is BlockReference))
+                                if (!(entity is BlockReference))
                                 {
                                     try
                                     {
-                                        ext.AddExtents(objBlocRef.GeometricExtents);
+                                        ext.AddExtents(entity.GeometricExtents);
                                     }
                                     catch
                                     {
                                     }
-                                };
+                                }
 
                             }
 
                         }
 
 
-                        Point3d pt = ext.MinPoint;
-
                         // Midpoint of the box with Z dropped. For example, extents (0,0) to
                         // (20,10) give (10,5).
-                        Point3d tmp = new Point3d(pt.X + ((ext.MaxPoint.X - ext.MinPoint.X) * 0.5), ext.MinPoint.Y + ((ext.MaxPoint.Y - ext.MinPoint.Y) * 0.5), 0);
+                        Point3d origin = new Point3d(ext.MinPoint.X + ((ext.MaxPoint.X - ext.MinPoint.X) * 0.5), ext.MinPoint.Y + ((ext.MaxPoint.Y - ext.MinPoint.Y) * 0.5), 0);
 
                         foreach (ObjectId objID in blkTblRcrd)
                         {
 
-                            using (Entity objBlocRef = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
+                            using (Entity entity = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
                             {
 
-                                if (objBlocRef is BlockReference)
+                                if (entity is BlockReference)
                                 {
-                                    BlockReference bl = (BlockReference)objBlocRef;
+                                    BlockReference bl = (BlockReference)entity;
                                     if (bl.Name.ToUpper() == "QUANTUM_ORIGIN")
                                     {
-                                        tmp = bl.Position;
+                                        origin = bl.Position;
                                     }
                                 }
                             }
                         }
 
-                        return tmp;
+                        return origin;
 
                     }
                 }
@@ -653,18 +651,18 @@ namespace QuantumConvertor
                             foreach (ObjectId objID in blkTblRcrd)
                             {
 
-                                using (Entity objBlocRef = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
+                                using (Entity entity = (Entity)trans.GetObject(objID, OpenMode.ForRead, false))
                                 {
                                     // Non-block entities are queued too. Lines, arcs and text give
                                     // no pieces, or throw, and stay as they are.
-                                    if (!(objBlocRef is BlockReference))
+                                    if (!(entity is BlockReference))
                                     {
                                         ids.Add(objID);
                                     }
                                     else
                                     {
 
-                                        BlockReference bl = (BlockReference)objBlocRef;
+                                        BlockReference bl = (BlockReference)entity;
                                         if ((bl.Name.ToUpper() != "QUANTUM_ORIGIN") && (bl.Name.ToUpper() != "QUANTUM_POLE"))
                                         {
                                             ids.Add(objID);
@@ -679,7 +677,7 @@ namespace QuantumConvertor
                             foreach (ObjectId objID in ids)
                             {
 
-                                using (Entity objBlocRef = (Entity)trans.GetObject(objID, OpenMode.ForWrite, false))
+                                using (Entity entity = (Entity)trans.GetObject(objID, OpenMode.ForWrite, false))
                                 {
                                     using (DBObjectCollection dbObjects = new DBObjectCollection())
                                     {
@@ -687,9 +685,9 @@ namespace QuantumConvertor
                                         {
                                             // The originals are erased only after their pieces are
                                             // appended, so geometry is never lost. An entity that
-                                            // cannot be explodedstays unchanged because its error
+                                            // cannot be exploded stays unchanged because its error
                                             // is swallowed.
-                                            objBlocRef.Explode(dbObjects);
+                                            entity.Explode(dbObjects);
                                             if (dbObjects.Count > 0)
                                             {
                                                 foreach (Entity item in dbObjects)
@@ -697,7 +695,7 @@ namespace QuantumConvertor
                                                     blkTblRcrd.AppendEntity(item);
                                                     trans.AddNewlyCreatedDBObject(item, true);
                                                 }
-                                                objBlocRef.Erase();
+                                                entity.Erase();
                                                 Repeat = true;
                                             }
                                         }
@@ -808,9 +806,9 @@ namespace QuantumConvertor
                     {
                         foreach (ObjectId objID in blkTblRcrd)
                         {
-                            using (Entity objBlocRef = (Entity)trans.GetObject(objID, OpenMode.ForWrite, false))
+                            using (Entity entity = (Entity)trans.GetObject(objID, OpenMode.ForWrite, false))
                             {
-                                objBlocRef.TransformBy(mat);
+                                entity.TransformBy(mat);
                             }
                         }
                     }
