@@ -691,15 +691,15 @@ namespace QuantumPartsDesigner
           {
             tablUserParts.Fill(dsUserParts);
             UserParts = new BindingList<Part>();
-            foreach (QuantumDataSet.UserPartsRow drBelvelinParts in dsUserParts.Rows)
+            foreach (QuantumDataSet.UserPartsRow drUserParts in dsUserParts.Rows)
             {
               UserParts.Add(new Part
               {
-                Partcode = drBelvelinParts.Partcode.Trim(),
-                Cadkey = drBelvelinParts.Cadkey.Trim(),
-                Descript = drBelvelinParts.Descript.Trim(),
-                Price = drBelvelinParts.Price,
-                Prodcode = drBelvelinParts.Prodcode.Trim(),
+                Partcode = drUserParts.Partcode.Trim(),
+                Cadkey = drUserParts.Cadkey.Trim(),
+                Descript = drUserParts.Descript.Trim(),
+                Price = drUserParts.Price,
+                Prodcode = drUserParts.Prodcode.Trim(),
               });
             }
           }
