@@ -79,7 +79,7 @@ namespace QuantumPartsDesigner
                     DataTransfer.PopulateDatabaseFromLists();
                     DataTransfer.WriteDataSetXML();
 
-                    string file = DataTransfer.GetFolder();
+                    string folder = DataTransfer.GetFolder();
 
                     // The wait cursor is reset only at the end of this block; if an upload or file
                     // step throws, the cursor stays as the wait cursor.
@@ -87,12 +87,12 @@ namespace QuantumPartsDesigner
                     // The six data files go up before the timestamp file, so the timestamp is only
                     // sent once every export upload has returned; the last argument is true here
                     // and false for the timestamp upload.
-                    DataTransfer.UploadFTPFile(Path.Combine(file, "ExportData_BelvelinParts.xml"), @"ExportData_BelvelinParts.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
-                    DataTransfer.UploadFTPFile(Path.Combine(file, "ExportData_BreakerParts.xml"), @"ExportData_BreakerParts.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
-                    DataTransfer.UploadFTPFile(Path.Combine(file, "ExportData_ComponentParts.xml"), @"ExportData_ComponentParts.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
-                    DataTransfer.UploadFTPFile(Path.Combine(file, "ExportData_ComponentTypes.xml"), @"ExportData_ComponentTypes.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
-                    DataTransfer.UploadFTPFile(Path.Combine(file, "ExportData_BelvelinBreakers.xml"), @"ExportData_BelvelinBreakers.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
-                    DataTransfer.UploadFTPFile(Path.Combine(file, "ExportData_BelvelinSubParts.xml"), @"ExportData_BelvelinSubParts.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
+                    DataTransfer.UploadFTPFile(Path.Combine(folder, "ExportData_BelvelinParts.xml"), @"ExportData_BelvelinParts.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
+                    DataTransfer.UploadFTPFile(Path.Combine(folder, "ExportData_BreakerParts.xml"), @"ExportData_BreakerParts.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
+                    DataTransfer.UploadFTPFile(Path.Combine(folder, "ExportData_ComponentParts.xml"), @"ExportData_ComponentParts.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
+                    DataTransfer.UploadFTPFile(Path.Combine(folder, "ExportData_ComponentTypes.xml"), @"ExportData_ComponentTypes.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
+                    DataTransfer.UploadFTPFile(Path.Combine(folder, "ExportData_BelvelinBreakers.xml"), @"ExportData_BelvelinBreakers.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
+                    DataTransfer.UploadFTPFile(Path.Combine(folder, "ExportData_BelvelinSubParts.xml"), @"ExportData_BelvelinSubParts.xml", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, true);
 
                     // Any earlier timestamp file is removed first so the writer starts from an
                     // empty file rather than from stale content.
@@ -114,7 +114,7 @@ namespace QuantumPartsDesigner
                     // The local file is named lu_user_comp.txt but is stored on the server as
                     // lu_comp.txt, so the remote name must stay in step with whatever reads it
                     // there.
-                    DataTransfer.UploadFTPFile(Path.Combine(file, "lu_user_comp.txt"), "lu_comp.txt", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, false);
+                    DataTransfer.UploadFTPFile(Path.Combine(folder, "lu_user_comp.txt"), "lu_comp.txt", Settings.Default.FTPAddress, Settings.Default.FTPFolder, Settings.Default.FTPUser, Settings.Default.FTPPass, false);
 
                     this.Cursor = Cursors.Default;
                     XtraMessageBox.Show("Data Updated!");
@@ -227,20 +227,20 @@ namespace QuantumPartsDesigner
 
                 // This cast requires the MDI parent to be a MainForm; with any other parent it
                 // throws InvalidCastException.
-                MainForm thisForm = (MainForm)MdiParent;
+                MainForm mainForm = (MainForm)MdiParent;
 
                 // The user menu is shown first and the admin menu is closed afterwards, so the MDI
                 // parent always has one menu open during the switch.
-                thisForm.UserMenuForm = new UserMainMenu();
-                thisForm.UserMenuForm.MdiParent = thisForm;
-                thisForm.UserMenuForm.WindowState = FormWindowState.Maximized;
-                thisForm.UserMenuForm.Show();
+                mainForm.UserMenuForm = new UserMainMenu();
+                mainForm.UserMenuForm.MdiParent = mainForm;
+                mainForm.UserMenuForm.WindowState = FormWindowState.Maximized;
+                mainForm.UserMenuForm.Show();
 
                 // MenuForm is closed, disposed and set to null so MainForm holds no reference to a
                 // disposed menu; this handler is assumed to run on that same MenuForm instance.
-                thisForm.MenuForm.Close();
-                thisForm.MenuForm.Dispose();
-                thisForm.MenuForm = null;
+                mainForm.MenuForm.Close();
+                mainForm.MenuForm.Dispose();
+                mainForm.MenuForm = null;
             }
         }
 
