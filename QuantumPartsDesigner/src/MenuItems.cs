@@ -94,26 +94,26 @@ namespace QuantumPartsDesigner
         private void gcComponentTypes_DoubleClick(object sender, EventArgs e)
         {
             // Null when no row is focused, as on an empty grid.
-            var remat = (ComponentType)gvComponentTypes.GetFocusedRow();
-            if (remat == null)
+            var selectedComponent = (ComponentType)gvComponentTypes.GetFocusedRow();
+            if (selectedComponent == null)
             {
                 return;
             }
             using (var MI = new MenuItem())
             {
                 MI.Text = "Edit " + MI.Text;
-                MI.txtDisplayOrder.EditValue = remat.DisplayOrder;
-                MI.txtType.EditValue = remat.Type;
-                MI.txtDescription.EditValue = remat.Description;
-                MI.chkHasBreakers.EditValue = remat.HasBreakers;
+                MI.txtDisplayOrder.EditValue = selectedComponent.DisplayOrder;
+                MI.txtType.EditValue = selectedComponent.Type;
+                MI.txtDescription.EditValue = selectedComponent.Description;
+                MI.chkHasBreakers.EditValue = selectedComponent.HasBreakers;
 
                 // Type is never written back, so a type's number stays fixed and existing links
                 // still match it.
                 if (MI.ShowDialog() == DialogResult.OK)
                 {
-                    remat.DisplayOrder = int.Parse(MI.txtDisplayOrder.EditValue.ToString());
-                    remat.Description = MI.txtDescription.EditValue.ToString();
-                    remat.HasBreakers = (bool)MI.chkHasBreakers.EditValue;
+                    selectedComponent.DisplayOrder = int.Parse(MI.txtDisplayOrder.EditValue.ToString());
+                    selectedComponent.Description = MI.txtDescription.EditValue.ToString();
+                    selectedComponent.HasBreakers = (bool)MI.chkHasBreakers.EditValue;
 
                     DataTransfer.PopulateDatabaseFromLists();
                 }
@@ -124,23 +124,23 @@ namespace QuantumPartsDesigner
         {
             if (e.KeyCode == Keys.Delete)
             {
-                if ((ComponentType)gvComponentTypes.GetFocusedRow() != null)
+                if (gvComponentTypes.GetFocusedRow() != null)
                 {
-                    var remat = (ComponentType)gvComponentTypes.GetFocusedRow();
+                    var selectedComponent = (ComponentType)gvComponentTypes.GetFocusedRow();
                     // Any part or breaker with this Type blocks deletion, whatever its channel.
-                    var partLink = from a in DataTransfer.ComponentParts where a.Type == remat.Type select a;
-                    var brkLink = from a in DataTransfer.BreakerParts where a.Type == remat.Type select a;
+                    var partLink = from a in DataTransfer.ComponentParts where a.Type == selectedComponent.Type select a;
+                    var brkLink = from a in DataTransfer.BreakerParts where a.Type == selectedComponent.Type select a;
 
                     if (partLink.Count() + brkLink.Count() > 0)
                     {
-                        XtraMessageBox.Show(String.Format("Unable to Delete {0}, Currently in use", remat.Description));
+                        XtraMessageBox.Show(String.Format("Unable to Delete {0}, Currently in use", selectedComponent.Description));
                     }
                     else
                     {
-                        if (XtraMessageBox.Show(String.Format("Delete {0}, Are you Sure ?", remat.Description), "Delete", MessageBoxButtons.YesNo,
+                        if (XtraMessageBox.Show(String.Format("Delete {0}, Are you Sure ?", selectedComponent.Description), "Delete", MessageBoxButtons.YesNo,
                         MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            DataTransfer.ComponentTypes.Remove(remat);
+                            DataTransfer.ComponentTypes.Remove(selectedComponent);
                             DataTransfer.PopulateDatabaseFromLists();
                         }
                     }

@@ -51,11 +51,11 @@ namespace QuantumPartsDesigner
         {
             if (e.KeyCode == Keys.Delete && gvParts.GetFocusedRow() != null)
             {
-                var remat = (PartTypeLink)gvParts.GetFocusedRow();
-                if (XtraMessageBox.Show(String.Format("Delete {0}, Are you Sure ?", remat.Partcode), "Delete", MessageBoxButtons.YesNo,
+                var selectedLink = (PartTypeLink)gvParts.GetFocusedRow();
+                if (XtraMessageBox.Show(String.Format("Delete {0}, Are you Sure ?", selectedLink.Partcode), "Delete", MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    links.Remove(remat);
+                    links.Remove(selectedLink);
                     DataTransfer.PopulateDatabaseFromLists();
                 }
                 e.Handled = true;
