@@ -5,7 +5,7 @@ using Xunit;
 
 namespace QuantumPartsDesigner.Tests
 {
-    /// <summary>Jobs 5 and 6: the admin editors of the Belvelin parts and sub parts.</summary>
+    /// <summary>The admin editors of the Belvelin parts and sub parts.</summary>
     public class PartEditorsTests
     {
         [Fact]
@@ -49,7 +49,7 @@ namespace QuantumPartsDesigner.Tests
                 GridView view = TestSupport.Field<GridView>(form, "gvParts");
                 view.FocusedRowHandle = view.GetRowHandle(DataTransfer.BelvelinParts.IndexOf(part));
                 var texts = TestSupport.AnswerMessageBoxes("OK");
-                TestSupport.Invoke(form, "gcComponentTypes_KeyUp", new KeyEventArgs(Keys.Delete));
+                TestSupport.Invoke(form, "gcParts_KeyUp", new KeyEventArgs(Keys.Delete));
                 TestSupport.StopAnswering();
                 Assert.Equal(new[] { "Unable to Delete Linked part, Currently in use" }, texts);
             }
@@ -81,7 +81,7 @@ namespace QuantumPartsDesigner.Tests
                     d.txtQuantity.EditValue = "5";
                     d.AcceptButton.PerformClick();
                 });
-                TestSupport.Invoke(form, "gcComponentTypes_DoubleClick");
+                TestSupport.Invoke(form, "gcParts_DoubleClick");
                 TestSupport.StopAnswering();
             }
             Assert.Equal(5, DataTransfer.BelvelinSubParts.Single(p => p.Partcode == "BS-T1").Qtyused);
@@ -98,7 +98,7 @@ namespace QuantumPartsDesigner.Tests
                 GridView view = TestSupport.Field<GridView>(form, "gvParts");
                 view.FocusedRowHandle = view.GetRowHandle(DataTransfer.BelvelinSubParts.IndexOf(saved));
                 var texts = TestSupport.AnswerMessageBoxes("Yes");
-                TestSupport.Invoke(form, "gcComponentTypes_KeyUp", new KeyEventArgs(Keys.Delete));
+                TestSupport.Invoke(form, "gcParts_KeyUp", new KeyEventArgs(Keys.Delete));
                 TestSupport.StopAnswering();
                 Assert.Equal(new[] { "Delete Test sub part, Are you Sure ?" }, texts);
             }

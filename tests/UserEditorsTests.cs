@@ -7,7 +7,7 @@ using Xunit;
 
 namespace QuantumPartsDesigner.Tests
 {
-    /// <summary>The user menu's editors (jobs 11 to 14) and the admin breakers editor (job 7).</summary>
+    /// <summary>The user menu's editors and the admin breakers editor.</summary>
     public class UserEditorsTests : IDisposable
     {
         const string Drawing = "LINE 0 1 Continuous 0 0 10 0\nLINE 0 1 Continuous 0 0 0 4\n";
@@ -90,7 +90,7 @@ namespace QuantumPartsDesigner.Tests
             using (var form = new UserSubPartItems())
             {
                 form.Show();
-                TestSupport.Invoke(form, "gcComponentTypes_KeyUp", new KeyEventArgs(Keys.Delete));
+                TestSupport.Invoke(form, "gcParts_KeyUp", new KeyEventArgs(Keys.Delete));
             }
 
             Assert.Equal(new[] { "Delete User sub part, Are you Sure ?" }, boxes);
@@ -160,7 +160,7 @@ namespace QuantumPartsDesigner.Tests
                 });
                 TestSupport.Invoke(form, "butAdd_Click");
                 DataTransfer.BreakerParts.Add(new PartTypeLink { Type = 1, Partcode = "BB1" });
-                TestSupport.Invoke(form, "gcComponentTypes_KeyUp", new KeyEventArgs(Keys.Delete));
+                TestSupport.Invoke(form, "gcParts_KeyUp", new KeyEventArgs(Keys.Delete));
             }
 
             Assert.Equal(new[] { "Unable to Delete Breaker 63A, Currently in use" }, boxes);
@@ -195,7 +195,7 @@ namespace QuantumPartsDesigner.Tests
                     editOpen = d.Visible;
                     d.CancelButton.PerformClick();
                 });
-                TestSupport.Invoke(form, "gcComponentTypes_DoubleClick");
+                TestSupport.Invoke(form, "gcParts_DoubleClick");
             }
 
             Assert.Equal(new[] { "Price and Break Cap must be numbers.", "Price and Break Cap must be numbers." }, boxes);

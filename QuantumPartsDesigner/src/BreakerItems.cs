@@ -65,7 +65,7 @@ namespace QuantumPartsDesigner {
         /// Double-clicking the grid opens the focused breaker for editing; nothing happens when no
         /// row is focused.
         /// </summary>
-        private void gcComponentTypes_DoubleClick(object sender, EventArgs e) {
+        private void gcParts_DoubleClick(object sender, EventArgs e) {
             Breaker item = (Breaker)gvParts.GetFocusedRow();
             if(item == null)
                 return;
@@ -99,7 +99,7 @@ namespace QuantumPartsDesigner {
             }
         }
 
-        private void gcComponentTypes_KeyUp(object sender, KeyEventArgs e) {
+        private void gcParts_KeyUp(object sender, KeyEventArgs e) {
             if(e.KeyCode == Keys.Delete && gvParts.GetFocusedRow() != null) {
                 Breaker part = (Breaker)gvParts.GetFocusedRow();
                 //Validate that the thing to be deleted is not a linked part
@@ -127,14 +127,14 @@ namespace QuantumPartsDesigner {
         private void butCreateDrawing_Click(object sender, EventArgs e) {
             if(gvParts.GetFocusedRow() != null) {
                 Breaker part = (Breaker)gvParts.GetFocusedRow();
-                string Dwgid = "";
+                string drawingFile = "";
                 // The file name is built from the breaker's Cadkey, so two breakers sharing a
                 // Cadkey write to the same file.
                 string xmlPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), part.Cadkey + ".xml");
                 // Both arguments are passed by ref, so the exporter can change the XML path; the
                 // later file names are derived from the value it leaves behind, not from the path
                 // built above.
-                QuantumConvertor.Exporter.ExportQuantumBreaker(ref Dwgid, ref xmlPath);
+                QuantumConvertor.Exporter.ExportQuantumBreaker(ref drawingFile, ref xmlPath);
                 // The exporter is expected to produce a left and right file named from the XML
                 // path with its ".xml" suffix (4 characters) replaced by "-L.xml" and "-R.xml";
                 // for "C:\Data\AB12.xml" these are "AB12-L.xml" and "AB12-R.xml". Only the left
@@ -212,8 +212,8 @@ namespace QuantumPartsDesigner {
             this.gcParts.TabIndex = 0;
             this.gcParts.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
             this.gvParts});
-            this.gcParts.DoubleClick += new System.EventHandler(this.gcComponentTypes_DoubleClick);
-            this.gcParts.KeyUp += new System.Windows.Forms.KeyEventHandler(this.gcComponentTypes_KeyUp);
+            this.gcParts.DoubleClick += new System.EventHandler(this.gcParts_DoubleClick);
+            this.gcParts.KeyUp += new System.Windows.Forms.KeyEventHandler(this.gcParts_KeyUp);
             // 
             // gvParts
             // 

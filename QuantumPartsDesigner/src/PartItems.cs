@@ -53,7 +53,7 @@ namespace QuantumPartsDesigner
             }
         }
 
-        private void gcComponentTypes_DoubleClick(object sender, EventArgs e)
+        private void gcParts_DoubleClick(object sender, EventArgs e)
         {
             Part selected = (Part)this.gvParts.GetFocusedRow();
             if (selected != null)
@@ -78,14 +78,14 @@ namespace QuantumPartsDesigner
             }
         }
 
-        private void gcComponentTypes_KeyUp(object sender, KeyEventArgs e)
+        private void gcParts_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Delete && this.gvParts.GetFocusedRow() != null)
             {
                 Part selected = (Part)this.gvParts.GetFocusedRow();
-                var part = DataTransfer.ComponentParts.Where(a => a.Partcode == selected.Partcode);
-                var parts = DataTransfer.BelvelinSubParts.Where(a => a.Groupcode == selected.Partcode);
-                if (part.Count() + parts.Count()>0)
+                var componentLinks = DataTransfer.ComponentParts.Where(a => a.Partcode == selected.Partcode);
+                var subParts = DataTransfer.BelvelinSubParts.Where(a => a.Groupcode == selected.Partcode);
+                if (componentLinks.Count() + subParts.Count()>0)
                     DevExpress.XtraEditors.XtraMessageBox.Show(string.Format("Unable to Delete {0}, Currently in use", selected.Descript));
                 else if (DevExpress.XtraEditors.XtraMessageBox.Show(string.Format("Delete {0}, Are you Sure ?", selected.Descript), "Delete", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {
@@ -133,8 +133,8 @@ namespace QuantumPartsDesigner
             this.gcParts.TabIndex = 0;
             this.gcParts.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
             this.gvParts});
-            this.gcParts.DoubleClick += new System.EventHandler(this.gcComponentTypes_DoubleClick);
-            this.gcParts.KeyUp += new System.Windows.Forms.KeyEventHandler(this.gcComponentTypes_KeyUp);
+            this.gcParts.DoubleClick += new System.EventHandler(this.gcParts_DoubleClick);
+            this.gcParts.KeyUp += new System.Windows.Forms.KeyEventHandler(this.gcParts_KeyUp);
             // 
             // gvParts
             // 

@@ -56,7 +56,7 @@ namespace QuantumPartsDesigner
             }
         }
 
-        private void gcComponentTypes_DoubleClick(object sender, EventArgs e)
+        private void gcParts_DoubleClick(object sender, EventArgs e)
         {
             SubPart selected = (SubPart)this.gvParts.GetFocusedRow();
             if(selected !=null)
@@ -85,7 +85,7 @@ namespace QuantumPartsDesigner
             }
         }
 
-        private void gcComponentTypes_KeyUp(object sender, KeyEventArgs e)
+        private void gcParts_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Delete && this.gvParts.GetFocusedRow() != null)
             {
@@ -140,8 +140,8 @@ namespace QuantumPartsDesigner
             this.gcParts.TabIndex = 0;
             this.gcParts.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
             this.gvParts});
-            this.gcParts.DoubleClick += new System.EventHandler(this.gcComponentTypes_DoubleClick);
-            this.gcParts.KeyUp += new System.Windows.Forms.KeyEventHandler(this.gcComponentTypes_KeyUp);
+            this.gcParts.DoubleClick += new System.EventHandler(this.gcParts_DoubleClick);
+            this.gcParts.KeyUp += new System.Windows.Forms.KeyEventHandler(this.gcParts_KeyUp);
             // 
             // gvParts
             // 

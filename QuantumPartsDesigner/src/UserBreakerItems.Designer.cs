@@ -73,7 +73,7 @@ namespace QuantumPartsDesigner
             }
         }
 
-        private void gcComponentTypes_DoubleClick(object sender, EventArgs e)
+        private void gcParts_DoubleClick(object sender, EventArgs e)
         {
             var part = (Breaker)gvParts.GetFocusedRow();
             if (part == null)
@@ -109,7 +109,7 @@ namespace QuantumPartsDesigner
             }
         }
 
-        private void gcComponentTypes_KeyUp(object sender, KeyEventArgs e)
+        private void gcParts_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Delete && gvParts.GetFocusedRow() != null)
             {
@@ -138,14 +138,14 @@ namespace QuantumPartsDesigner
             {
                 var part = (Breaker)gvParts.GetFocusedRow();
 
-                string message="";
+                string drawingFile="";
 
-                string exportPath = Path.Combine(Path.Combine(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName, "Components", part.Cadkey + ".xml"));
+                string exportPath = Path.Combine(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName, "Components", part.Cadkey + ".xml");
 
-                QuantumConvertor.Exporter.ExportQuantumBreaker(ref message, ref exportPath);
+                QuantumConvertor.Exporter.ExportQuantumBreaker(ref drawingFile, ref exportPath);
 
-                // message is the drawing picked in the file dialog; it stays empty on Cancel.
-                if (message.Length > 0)
+                // drawingFile is the drawing picked in the file dialog; it stays empty on Cancel.
+                if (drawingFile.Length > 0)
                     XtraMessageBox.Show("Component Created!");
 
             }
@@ -190,8 +190,8 @@ namespace QuantumPartsDesigner
             this.gcParts.Size = new System.Drawing.Size(546, 328);
             this.gcParts.TabIndex = 0;
             this.gcParts.ViewCollection.AddRange(new BaseView[] { this.gvParts });
-            this.gcParts.DoubleClick += new EventHandler(this.gcComponentTypes_DoubleClick);
-            this.gcParts.KeyUp += new KeyEventHandler(this.gcComponentTypes_KeyUp);
+            this.gcParts.DoubleClick += new EventHandler(this.gcParts_DoubleClick);
+            this.gcParts.KeyUp += new KeyEventHandler(this.gcParts_KeyUp);
             // 
             // gvParts
             // 
