@@ -7,8 +7,8 @@ namespace QuantumPartsDesigner
     using System.Windows.Forms;
 
     /// <summary>
-    /// Add and edit dialog of the FTP server, folder and login of an upload. The caller fills the editors and puts "Add " or "Edit " in
-    /// front of the Text; after OK it reads and parses the values itself.
+    /// Asks for the FTP server, folder and login of an upload. The caller fills the editors from
+    /// the settings and, after OK, reads the values back itself.
     /// </summary>
     public class FTPUpload : XtraForm
     {
