@@ -8,7 +8,7 @@ using Xunit;
 namespace QuantumPartsDesigner.Tests
 {
     /// <summary>
-    /// The library's exports (jobs 19 and 20), on small drawings written in the Teigha stand-in's text
+    /// The library's exports, on small drawings written in the Teigha stand-in's text
     /// form (stubs/Teigha/DatabaseServices.cs), with both names given so no file dialog opens.
     /// </summary>
     public class ExporterTests : IDisposable

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace QuantumPartsDesigner.Tests
 {
-    /// <summary>Jobs 9 and 15: the editors of the part to component type links.</summary>
+    /// <summary>The editors of the part to component type links.</summary>
     public class LinkEditorsTests
     {
         [Fact]

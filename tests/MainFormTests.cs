@@ -8,7 +8,7 @@ using Xunit;
 
 namespace QuantumPartsDesigner.Tests
 {
-    /// <summary>The start (job 1) and the switch between the user and the admin menu (jobs 2 and 3).</summary>
+    /// <summary>The start and the switch between the user and the admin menu.</summary>
     public class MainFormTests : IDisposable
     {
         readonly string site = Path.Combine(Path.GetTempPath(), "qpd-site-" + Guid.NewGuid().ToString("N"));

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace QuantumPartsDesigner.Tests
 {
-    /// <summary>Job 4: MenuItems, the component types of one sales channel.</summary>
+    /// <summary>MenuItems, the component types of one sales channel.</summary>
     public class MenuItemsTests
     {
         static ComponentType AddType(int type, int displayOrder, bool ixviro)

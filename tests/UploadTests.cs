@@ -6,7 +6,7 @@ using Xunit;
 
 namespace QuantumPartsDesigner.Tests
 {
-    /// <summary>What goes to the FTP server: Update WEB Data (job 10) and the breakers' Create Drawing (job 8).</summary>
+    /// <summary>What goes to the FTP server: Update WEB Data and the breakers' Create Drawing.</summary>
     public class UploadTests : IDisposable
     {
         readonly string root = Path.Combine(Path.GetTempPath(), "qpd-ftp-" + Guid.NewGuid().ToString("N"));
