@@ -73,6 +73,31 @@ namespace QuantumPartsDesigner.Tests
         }
 
         [Fact]
+        public void RowAddedAfterARefusedUpdateWebDataSurvivesTheNextStart()
+        {
+            // Nothing listens on the port: the upload is refused, and each retry is answered No.
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            string address = "127.0.0.1:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var boxes = TestSupport.AnswerMessageBoxes("No");
+            using (var menu = new MainMenu())
+            {
+                menu.Show();
+                TestSupport.WhenShown<FTPUpload>(d => Fill(d, address, "data"));
+                TestSupport.Invoke(menu, "butUpdateWEB_Click");
+            }
+            Assert.Contains("Upload Error, Retry Upload ?", boxes);
+
+            DataTransfer.BelvelinBreakers.Add(new Breaker { Partcode = "BK32", Cadkey = "MCB32", Descript = "", Prodcode = "", Rating = "", NoPoles = "", FrameSize = "" });
+            DataTransfer.PopulateDatabaseFromLists();
+            DataTransfer.PopulateDataBase();
+            DataTransfer.PopulateListsFromDatabase();
+
+            Assert.Contains(DataTransfer.BelvelinBreakers, b => b.Partcode == "BK32");
+        }
+
+        [Fact]
         public void BreakerDrawingIsUploadedLeftAndRightToTheComponentsFolder()
         {
             string dwg = Path.Combine(root, "breaker.dwg");

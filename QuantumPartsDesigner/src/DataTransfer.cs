@@ -1411,8 +1411,6 @@ namespace QuantumPartsDesigner
               if (XtraMessageBox.Show("Upload Error, Retry Upload ?", "Upload", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
               {
                 bLoop = false;
-                // The file was not sent, so it is kept.
-                deleteFile = false;
               }
 
             }
