@@ -136,10 +136,7 @@ namespace QuantumPartsDesigner.Tests
 
         public FtpServer(string root)
         {
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = FreePort();
             Address = "127.0.0.1:" + port;
             server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3",
                 "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -d \"" + root + "\" -u quser -P qpass") { UseShellExecute = false, RedirectStandardError = true });
@@ -147,6 +144,16 @@ namespace QuantumPartsDesigner.Tests
             server.BeginErrorReadLine();
             for (int i = 0; i < 100 && !Accepts(port); i++)
                 System.Threading.Thread.Sleep(100);
+        }
+
+        /// <summary>A port on 127.0.0.1 where nothing listens.</summary>
+        public static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         static bool Accepts(int port)

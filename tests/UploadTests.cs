@@ -76,10 +76,7 @@ namespace QuantumPartsDesigner.Tests
         public void RowAddedAfterARefusedUpdateWebDataSurvivesTheNextStart()
         {
             // Nothing listens on the port: the upload is refused, and each retry is answered No.
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            string address = "127.0.0.1:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            string address = "127.0.0.1:" + FtpServer.FreePort();
             var boxes = TestSupport.AnswerMessageBoxes("No");
             using (var menu = new MainMenu())
             {
